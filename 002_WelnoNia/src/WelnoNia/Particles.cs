@@ -94,6 +94,16 @@ public partial class Ball{
 	}
 
 	/// <summary>
+	/// Constructor - for subclasses that set the rest themselves.
+	/// </summary>
+	public Ball(){
+		directionVector = new VectorD(0, 0);
+		IsCollidable = true;
+		tempMultiplier = 1.0f;
+		idNumber = -1;
+	}
+
+	/// <summary>
 	/// Constructor.
 	/// </summary>
 	/// <param name="sizeOfBall">The size of the ball to be drawn.</param>
