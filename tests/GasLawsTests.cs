@@ -51,6 +51,7 @@ public class GasLawsTests : IDisposable{
 		Assert.Equal(BounceBoxState.Running, box.State);
 		Assert.Equal(200, box.NumActiveBalls);
 		Assert.Equal(20 * 8.314 * 293 / form.Volume, ShownPressure(), 2);
+		Assert.Equal("Volume: " + form.Volume + " L", Text("lblVolumeSize"));
 	}
 
 	[Fact]

@@ -370,7 +370,7 @@ namespace Bouncing_Particles
 			this.tbBoxWidth.Value = bbBalls.Width;
 			this.tmrRealPressRead.Enabled = true;
 			this.lblTemp.Text = "Temperature: " + this.tbTemperature.Value + "K";
-			this.lblVolumeSize.Text = "Volume: " + bbBalls.Width * bbBalls.Height + " L";
+			this.lblVolumeSize.Text = "Volume: " + this.Volume + " L";
 		}
 
 		private void tmrPressureRead_Tick(object sender, System.EventArgs e)
