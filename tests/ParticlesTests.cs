@@ -74,6 +74,9 @@ public class ParticlesTests{
 		Tick(box, 300);
 		Assert.True(hits > 0);
 		Assert.True(box.Pressure > 0);
+		box.SetNumBalls(0);
+		Tick(box, 400);
+		Assert.Equal(0, box.Pressure);
 		Assert.Throws<Exception>(() => box.PressureInterval = 0);
 	}
 

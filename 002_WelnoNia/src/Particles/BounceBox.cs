@@ -224,7 +224,7 @@ public class BounceBox : PictureBox{
 				|| ball.Pos.X - ball.Size + ball.DirectionVector.X < 0)
 			{
 				ball.DirectionVector.X *= -1;
-				if(OnWallHit != null){
+				if(ball.Active == true && OnWallHit != null){
 					OnWallHit(this, new WallHitEventArgs(ball));
 				}
 				//check to see if the ball should be slightly shifted due
