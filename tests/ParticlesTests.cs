@@ -98,12 +98,18 @@ public class ParticlesTests{
 		}
 	}
 
+	static ChemBall[] Meet(ChemBounceBox box, Chemical first, Chemical second){
+		ChemBall a = (ChemBall)Place(box, new ChemBall(first, box, true), 100, 300, 1, 0);
+		ChemBall b = (ChemBall)Place(box, new ChemBall(second, box, true), 115, 300, -1, 0);
+		Tick(box, 5);
+		return new ChemBall[]{a, b};
+	}
+
 	[Fact]
 	public void SilverAndChlorideMakeSolidSilverChlorideThatSettles(){
 		ChemBounceBox box = new ChemBounceBox();
-		ChemBall silver = (ChemBall)Place(box, new ChemBall(Chemical.Silver, box, true), 100, 300, 1, 0);
-		ChemBall chloride = (ChemBall)Place(box, new ChemBall(Chemical.Chloride, box, true), 115, 300, -1, 0);
-		Tick(box, 5);
+		ChemBall[] balls = Meet(box, Chemical.Silver, Chemical.Chloride);
+		ChemBall silver = balls[0], chloride = balls[1];
 		Assert.Equal(Chemical.SilverChloride, silver.chemType);
 		Assert.Equal(ChemState.Solid, silver.state);
 		Assert.Equal(Color.Black, silver.color);
@@ -117,9 +123,8 @@ public class ParticlesTests{
 	[Fact]
 	public void SodiumAndChlorideDoNotReactAndUnknownChemicalsThrow(){
 		ChemBounceBox box = new ChemBounceBox();
-		ChemBall sodium = (ChemBall)Place(box, new ChemBall(Chemical.Sodium, box, true), 100, 300, 1, 0);
-		ChemBall chloride = (ChemBall)Place(box, new ChemBall(Chemical.Chloride, box, true), 115, 300, -1, 0);
-		Tick(box, 5);
+		ChemBall[] balls = Meet(box, Chemical.Sodium, Chemical.Chloride);
+		ChemBall sodium = balls[0], chloride = balls[1];
 		Assert.Equal(Chemical.Sodium, sodium.chemType);
 		Assert.True(chloride.Active);
 		Assert.True(sodium.DirectionVector.X < 0);
