@@ -89,6 +89,10 @@ public class GasLawsTests : IDisposable{
 		Assert.Equal(200, box.Height);
 		Assert.Equal(60, form.Volume);
 		Assert.Equal("Volume: 60 L", Text("lblVolumeSize"));
+		Slide("tbBoxWidth", 10);
+		Slide("tbBoxHeight", height.Maximum);
+		Assert.Equal(0.1f, form.Volume);
+		Assert.InRange(form.CalcPressureValue, 487000, 487500);
 	}
 
 	[Fact]

@@ -20,7 +20,7 @@ namespace Bouncing_Particles
 		#region Computed Properties
 		public float Volume {
 			get {
-				return (bbBalls.Width * bbBalls.Height)/1000;
+				return (bbBalls.Width * bbBalls.Height)/1000f;
 			}
 		}
 		public float numMoles {
