@@ -141,6 +141,7 @@ public class ParticlesTests{
 		d.Length = 10;
 		Assert.Equal(6, d.X, 9);
 		Assert.Equal(8, d.Y, 9);
+		Assert.Equal(-1, new VectorD(0, 1, 2).CrossProduct(new VectorD(0, 3, 5)).X);
 
 		VectorF f = new VectorF(3, 4) + new VectorF(1, 2) - new VectorF(1, 2);
 		Assert.Equal(50, (2 * f).Dot(f));
@@ -148,6 +149,7 @@ public class ParticlesTests{
 		Assert.Equal(0, new VectorF(0, 0).GetUnitVector().Length);
 		f.Length = 10;
 		Assert.Equal(8, f.Y, 4);
+		Assert.Equal(-1, new VectorF(0, 1, 2).CrossProduct(new VectorF(0, 3, 5)).X);
 	}
 
 	[Fact]

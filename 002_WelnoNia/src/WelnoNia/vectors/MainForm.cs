@@ -101,11 +101,10 @@ public class VectorF{
 	}//end operator *
 	
 	/// <summary>
-	/// Performs the cross product of this object and the <paramref name="rhs"/>
-	/// and for now, assumes a k component of '0'.
+	/// Performs the cross product of this object and the <paramref name="rhs"/>.
 	/// </summary>
 	public VectorF CrossProduct(VectorF rhs){
-		float iComp = j*rhs.k - rhs.k*j;
+		float iComp = j*rhs.k - k*rhs.j;
 		float jComp = -i*rhs.k + rhs.i*k;
 		float kComp = i*rhs.j - j*rhs.i;
 		return new VectorF(iComp, jComp, kComp);

@@ -115,11 +115,10 @@ public class VectorD{
 
 
 	/// <summary>
-	/// Performs the cross product of this object and the <paramref name="rhs"/>
-	/// and for now, assumes a k component of '0'.
+	/// Performs the cross product of this object and the <paramref name="rhs"/>.
 	/// </summary>
 	public VectorD CrossProduct(VectorD rhs){
-		double iComp = j*rhs.k - rhs.k*j;
+		double iComp = j*rhs.k - k*rhs.j;
 		double jComp = -i*rhs.k + rhs.i*k;
 		double kComp = i*rhs.j - j*rhs.i;
 		return new VectorD(iComp, jComp, kComp);
