@@ -208,6 +208,7 @@ public class BounceBox : PictureBox{
 			Pen p = new Pen(Color.Black);
 			p.Width = 20.0f;
 			e.Graphics.DrawLine(p, BarrierPos, 0, BarrierPos, Height);
+			p.Dispose();
 		}//end if
 
 		//iterate through all the balls and draw them

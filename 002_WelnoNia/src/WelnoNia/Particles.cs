@@ -141,6 +141,7 @@ public partial class Ball{
 
 			//do the drawing
 			g.FillEllipse(myBrush, ellipse);
+			myBrush.Dispose();
 		}
 	}//end Draw
 
