@@ -15,7 +15,7 @@ namespace Bouncing_Particles
 		private const int NUM_BALLS = 200;
 		private const int INIT_BALL_SIZE = 6;
 		private const int ORIG_TOP_POS = 70;
-		private const int numAveragesPressure = 10;
+		private const int MIN_BOX_SIZE = 10;
 
 		#region Computed Properties
 		public float Volume {
@@ -86,8 +86,8 @@ namespace Bouncing_Particles
 			PointF p_new_ball_coors = new PointF();
 			for (int ball_idx=0; ball_idx<NUM_BALLS; ball_idx++)
 			{
-				p_new_ball_coors.X = (float)rnd.Next(numAveragesPressure, this.bbBalls.Width-numAveragesPressure); 
-				p_new_ball_coors.Y = (float)rnd.Next(numAveragesPressure, this.bbBalls.Height-numAveragesPressure); 
+				p_new_ball_coors.X = (float)rnd.Next(MIN_BOX_SIZE, this.bbBalls.Width-MIN_BOX_SIZE); 
+				p_new_ball_coors.Y = (float)rnd.Next(MIN_BOX_SIZE, this.bbBalls.Height-MIN_BOX_SIZE); 
 
 				if (ball_idx<INIT_NUM_BALLS)
 					this.bbBalls.AddBall(new Ball(INIT_BALL_SIZE, Color.Green,
@@ -363,10 +363,10 @@ namespace Bouncing_Particles
 			lblSize.Text = INIT_BALL_SIZE.ToString();
 			tbSize.Value = INIT_BALL_SIZE;
 			this.tbBoxHeight.Maximum = bbBalls.Height;
-			this.tbBoxHeight.Minimum = numAveragesPressure;
+			this.tbBoxHeight.Minimum = MIN_BOX_SIZE;
 			this.tbBoxHeight.Value = this.tbBoxHeight.Maximum - this.bbBalls.Height + this.tbBoxHeight.Minimum;
 			this.tbBoxWidth.Maximum = bbBalls.Width;
-			this.tbBoxWidth.Minimum = numAveragesPressure;
+			this.tbBoxWidth.Minimum = MIN_BOX_SIZE;
 			this.tbBoxWidth.Value = bbBalls.Width;
 			this.tmrRealPressRead.Enabled = true;
 			this.lblTemp.Text = "Temperature: " + this.tbTemperature.Value + "K";

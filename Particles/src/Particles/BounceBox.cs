@@ -33,7 +33,7 @@ public class BounceBox : PictureBox{
 
 	private ArrayList ballList;	//A list of all the balls
 	private Timer timer;	//The timer object
-	private Random num;	//The random number seed
+	private Random random;	//The random number seed
 	private float pressure = 0.0f;
 	private int numPressureVal;
 	private int pressureInterval = 200;
@@ -135,8 +135,8 @@ public class BounceBox : PictureBox{
 	/// <param name="newBall">The <see cref="Ball"/> to add.</param>
 	public void AddBall(Ball newBall){
 		int uniqueID = BallList.Add(newBall);
-		newBall.DirectionVector = new VectorD(num.Next(-10, 10)*num.NextDouble(), num.Next(-10, 10)*num.NextDouble());
-		newBall.Pos = new PointF((float)num.NextDouble()*Width, (float)num.NextDouble()*Height);
+		newBall.DirectionVector = new VectorD(random.Next(-10, 10)*random.NextDouble(), random.Next(-10, 10)*random.NextDouble());
+		newBall.Pos = new PointF((float)random.NextDouble()*Width, (float)random.NextDouble()*Height);
 		newBall.IDNumber = uniqueID;
 		newBall.OnHitWall += new Ball.HitWall(newBall_OnHitWall);
 	}
@@ -178,7 +178,7 @@ public class BounceBox : PictureBox{
 		timer.Enabled = false;
 		timer.Tick += new EventHandler(timer_Tick);
 		timer.Interval = 20;
-		num = new Random();
+		random = new Random();
 		numPressureVal = 0;
 		pressureInterval = 200;
 		this.OnWallHit += new WallHit(BounceBox_OnWallHit);
