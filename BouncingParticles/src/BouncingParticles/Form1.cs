@@ -86,8 +86,8 @@ namespace Bouncing_Particles
 			PointF p_new_ball_coors = new PointF();
 			for (int ball_idx=0; ball_idx<NUM_BALLS; ball_idx++)
 			{
-				p_new_ball_coors.X = (float)rnd.Next(MIN_BOX_SIZE, this.bbBalls.Width-MIN_BOX_SIZE); 
-				p_new_ball_coors.Y = (float)rnd.Next(MIN_BOX_SIZE, this.bbBalls.Height-MIN_BOX_SIZE); 
+				p_new_ball_coors.X = rnd.Next(MIN_BOX_SIZE, this.bbBalls.Width-MIN_BOX_SIZE); 
+				p_new_ball_coors.Y = rnd.Next(MIN_BOX_SIZE, this.bbBalls.Height-MIN_BOX_SIZE); 
 
 				if (ball_idx<INIT_NUM_BALLS)
 					this.bbBalls.AddBall(new Ball(INIT_BALL_SIZE, Color.Green,
@@ -357,7 +357,7 @@ namespace Bouncing_Particles
 
 		private void Form1_Load(object sender, System.EventArgs e)
 		{
-			((BounceBox)this.bbBalls).StartBalls();
+			this.bbBalls.StartBalls();
 			this.tmrPressureRead.Enabled = true;
 
 			lblSize.Text = INIT_BALL_SIZE.ToString();
@@ -383,8 +383,7 @@ namespace Bouncing_Particles
 			float offset = 0.1f;
 			float endPoint = 3;
 			float c = (endPoint-offset)/this.tbTemperature.Maximum;
-			float x = c * (this.tbTemperature.Value + 0.1f);
-			this.bbBalls.ChangeTemp(x);
+			this.bbBalls.ChangeTemp(c * (this.tbTemperature.Value + offset));
 			this.lblTemp.Text = "Temperature: " + this.tbTemperature.Value + "K";
 		}
 

@@ -252,7 +252,6 @@ public partial class Ball{
 		VectorD pAfter = mass*directionVector + ball.mass*ball.directionVector;
 		VectorD dP = pAfter - pBefore;
 		DirectionVector = directionVector -dP/Math.Sqrt(mass*mass + ball.mass*ball.mass);
-		VectorD pFinal = mass*directionVector + ball.mass*ball.directionVector;
 	}//end ResolveCollision
 
 	/// <summary>
@@ -267,7 +266,7 @@ public partial class Ball{
 			throw new Exception("Temperature multiplier must be "
 				+ "above zero.");
 		directionVector = directionVector / tempMultiplier;
-		directionVector = (double)multiplier * directionVector;
+		directionVector = multiplier * directionVector;
 		tempMultiplier = multiplier;
 	}//end ChangeTemp
 
